@@ -1,0 +1,8 @@
+namespace Syrovex.Common
+{
+    public static class Globals
+    {
+        public const string PublisherName = "Syrovex";
+        public const string ProductName = "Syrovex Desktop";
+    }
+}
