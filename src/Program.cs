@@ -2,7 +2,6 @@ using Syrovex.Common;
 using Syrovex.Uninstall.Properties;
 using System;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -21,7 +20,7 @@ namespace Syrovex.Uninstall
             try
             {
                 // 单实例检查
-                instanceMutex = new Mutex(true, "Local\\" + Assembly.GetExecutingAssembly().GetType().GUID, out var firstInstance);
+                instanceMutex = new Mutex(true, "Local\\" + typeof(Program).GUID, out var firstInstance);
                 if (firstInstance == false)
                 {
                     // Clearing the field keeps ReleaseMutex a no-op, because this instance does
