@@ -15,7 +15,7 @@ namespace Syrovex.Uninstall
         [STAThread]
         static void Main()
         {
-            // Any exception ends the program silently; the mutex is then never released here and
+            // Any exception is shown and ends the program; the mutex is then never released here and
             // is left to process exit.
             try
             {
@@ -45,8 +45,9 @@ namespace Syrovex.Uninstall
                 }
                 ReleaseMutex();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message, Globals.ProductName);
             }
         }
 
